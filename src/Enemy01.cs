@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Enemy01 : EnemyBase
+{
+    public Enemy01()
+    {
+    }
+
+    public override void TakeDamage()
+    {
+        base.TakeDamage();
+        // Zero or below counts as dead, so overkill damage still triggers Dead.
+        if (Health <= 0)
+        {
+            Dead();
+        }
+    }
+}

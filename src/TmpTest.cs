@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TmpTest : MonoBehaviour
+{
+    private void Awake()
+    {
+    }
+}
