@@ -216,7 +216,7 @@ public class BossController : MonoBehaviour
         if (isDead || !isAppeared) return;
         // Health 1 means this hit kills, so a boss set to 3 dies on the third hit.
         if(Health > 1) {
-            ani.SetAnimation(0, BeHits.GetARandomFromList(), false);
+            ani.SetAnimation(0, RandomUtil.GetARandomFromList(BeHits), false);
             ani.AddAnimation(0, Standing, true, 0);
             Health--;
         }
@@ -243,7 +243,7 @@ public class BossController : MonoBehaviour
                 SoundManager.Instance.PlayBossDead();
             }
             
-            ani.SetAnimation(0, Deads.GetARandomFromList(), false);
+            ani.SetAnimation(0, RandomUtil.GetARandomFromList(Deads), false);
             isDead = true;
             StartCoroutine(DeadRoutine());
         }   
@@ -268,7 +268,7 @@ public class BossController : MonoBehaviour
     /// </summary>
     public void Attack(bool isEnd) {
         if (!isEnd) {
-            var animationName = NormalAttacks.GetARandomFromList();
+            var animationName = RandomUtil.GetARandomFromList(NormalAttacks);
             ani.SetAnimation(0, animationName, false);
 
             if (animationName == EndAttack)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevOne.PatternABC;
 using UnityEngine;
 using Spine;
 using Spine.Unity;

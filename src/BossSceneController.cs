@@ -2,7 +2,6 @@ using Spine.Unity;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using DevOne.PatternABC;
 using Spine;
 using UnityEngine.EventSystems;
 using DG.Tweening;
@@ -117,7 +116,7 @@ public class BossSceneController : MonoBehaviour {
 
         UtilTask.Schedule(this, () => {
             GameplayUI.Instance.ShowWinDialog(coin);
-            SoundManager.Instance.PlayLoseGame();
+            SoundManager.Instance.PlayWinGame();
         },1.8f);
     }
 

@@ -1,5 +1,4 @@
 using Com.LuisPedroFonseca.ProCamera2D;
-using Com.LuisPedroFonseca.ProCamera2D.Examples;
 using UnityEngine;
 
 /// <summary>

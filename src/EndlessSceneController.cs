@@ -1,5 +1,4 @@
 using DevOne;
-using DevOne.Bases;
 using DevOne.Patterns;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DevOne;
-using DevOne.Bases;
 using DevOne.Patterns;
 using UnityEngine.SceneManagement;
 using DG.Tweening;

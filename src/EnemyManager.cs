@@ -479,9 +479,8 @@ public class EnemyManager : MonoBehaviour
     {
         RemoveAllForContinue();
 
-        // The step back makes CreateWave rebuild the current wave number from wave 2 on. At wave 1
-        // it is not decremented.
-        if (waveIndex > 1)
+        // The step back makes CreateWave rebuild the current wave, the first one included.
+        if (waveIndex > 0)
         {
             waveIndex--;
         }

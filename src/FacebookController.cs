@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Facebook.Unity;
 using DevOne.LocalAnalytic;
-using DevOne.Purchase;
 using DevOne.Patterns;
 using DevOne;
 

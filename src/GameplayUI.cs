@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RALROVEX;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 

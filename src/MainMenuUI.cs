@@ -3,15 +3,12 @@ using DevOne;
 using DevOne.Patterns;
 using System.Collections;
 using System.Collections.Generic;
-using DevOne.Sounds;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DevOne.Purchase;
 using UnityEngine.Purchasing;
 using DevOne.LocalAnalytic;
 using Random = UnityEngine.Random;
-using DevOne.Localization;
 
 /// <summary>
 /// Instance points at the most recently awakened menu; nothing clears it when the menu is

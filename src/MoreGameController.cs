@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using DevOne.Sounds;
 using DevOne;
 using DevOne.Patterns;
 using UnityEngine.SceneManagement;

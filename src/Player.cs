@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
 using System;
-using DevOne.PatternABC;
 
 /// <summary>
 /// Hero controller: queues taps, picks the front enemy on the tapped side and either lunges to

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spine.Unity;
-using DevOne.PatternABC;
 
 /// <summary>
 /// Shows the chosen weapon's idle animation and the chosen skin on either a UI skeleton or a world

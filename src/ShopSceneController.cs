@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DevOne.PatternABC;
-using DevOne.Utilities;
 using UnityEngine.SceneManagement;
 using DevOne.ADS;
 using DevOne;
-using DevOne.Analytic;
 
 public class ShopSceneController : MonoBehaviour
 {
@@ -32,7 +29,7 @@ public class ShopSceneController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A rewarded ad of type ForPlusCoin adds 15 coins here.
+	/// A rewarded ad of type ForPlusCoin adds 15 coins, here only: the shop's rows leave it to this.
 	/// </summary>
 	private void AdsManager_OnRewarded(AdsManager.RewardType obj)
 	{

@@ -1,4 +1,3 @@
-using DevOne.PatternABC;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,7 @@
-using DevOne.PatternABC;
 using UnityEngine;
 using UnityEngine.UI;
 using DevOne.ADS;
 using DevOne;
-using DevOne.Analytic;
 
 /// <summary>
 /// A shop row for one skin: tapping it previews the skin, and the state button buys it or equips
@@ -53,23 +51,6 @@ public class SkinUIItem : MonoBehaviour {
 		}
 		else
 			mainButton.onClick.AddListener(OnIconButtonClicked);
-
-			// This line sits outside the else, so every row subscribes whether or not it is a
-			// tutorial row.
-			AdsManager.OnRewarded += AdsManager_OnRewarded;
-
-	}
-
-	/// <summary>
-	/// Each live skin row adds 15 coins per ForPlusCoin reward, and so do ShopSceneController and
-	/// every weapon row.
-	/// </summary>
-	private void AdsManager_OnRewarded(AdsManager.RewardType obj)
-	{
-		if(obj == AdsManager.RewardType.ForPlusCoin)
-		{
-			GameInfo.COIN.Value += 15;		
-		}
 	}
 
 	 void OnStateButtonClicked()
@@ -198,6 +179,5 @@ public class SkinUIItem : MonoBehaviour {
 
 	void OnDestroy(){
 		SkinManager.OnSkinChanged -= SkinManager_OnSkinChanged;
-		AdsManager.OnRewarded -= AdsManager_OnRewarded;
 	}
 }

@@ -179,6 +179,7 @@ public class WaveUI : MonoBehaviour
         if(Math.Abs(slider.value - perfectValue) < perfectDelta)
         {
             Debug.Log("Perfect");
+            PerfectController.Instance.Show();
         }
         else
         {

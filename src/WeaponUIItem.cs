@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DevOne.PatternABC;
 using DevOne.ADS;
 using DevOne;
-using DevOne.Analytic;
 
 /// <summary>
 /// A shop row for one weapon that previews, buys or equips it, and follows changes to the current
@@ -39,16 +37,6 @@ public class WeaponUIItem : MonoBehaviour {
 		WeaponManager.OnCurrentWeaponChanged += WeaponManager_OnCurrentWeaponChanged;
 		mainButton.onClick.AddListener(OnIconButtonClicked);
 		stateButton.onClick.AddListener(OnStateButtonClicked);
-
-		AdsManager.OnRewarded += AdsManager_OnRewarded;
-	}
-
-	private void AdsManager_OnRewarded(AdsManager.RewardType obj)
-	{
-		if(obj == AdsManager.RewardType.ForPlusCoin)
-		{
-			GameInfo.COIN.Value += 15;		
-		}
 	}
 
 	void OnStateButtonClicked()
@@ -173,6 +161,5 @@ public class WeaponUIItem : MonoBehaviour {
 
 	void OnDestroy(){
 		WeaponManager.OnCurrentWeaponChanged -= WeaponManager_OnCurrentWeaponChanged;
-		AdsManager.OnRewarded -= AdsManager_OnRewarded;
 	}
 }

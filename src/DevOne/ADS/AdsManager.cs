@@ -100,6 +100,7 @@ namespace DevOne.ADS
 
         public void ShowFull()
         {
+            if (GameInfo.AdsRemoved.Value) return;
             if (showFullTime < AllowShowFullTime)
                 return;
 
