@@ -90,8 +90,14 @@ namespace UnityEngine
     /// <summary>Public and [SerializeField] fields, lists and nested [Serializable] classes; a Sprite or AudioClip is given by name.</summary>
     public static class JsonUtility
     {
-        public static T FromJson<T>(string json) => (T)Read(JsonDocument.Parse(json).RootElement, typeof(T), null);
-        public static void FromJsonOverwrite(string json, object target) => Read(JsonDocument.Parse(json).RootElement, target.GetType(), target);
+        public static T FromJson<T>(string json) => (T)Read(Parse(json), typeof(T), null);
+        public static void FromJsonOverwrite(string json, object target) => Read(Parse(json), target.GetType(), target);
+
+        static JsonElement Parse(string json)
+        {
+            try { return JsonDocument.Parse(json).RootElement; }
+            catch (JsonException) { throw new ArgumentException("JSON parse error: Invalid value."); }
+        }
         public static string ToJson(object obj) => JsonSerializer.Serialize(Write(obj));
 
         static IEnumerable<FieldInfo> Fields(Type type)
@@ -154,7 +160,7 @@ namespace UnityEngine
                 values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText();
         }
 
-        internal static void RaiseUpdated() => Updated?.Invoke();
+        internal static void RaiseUpdated() => Engine.Guard(() => Updated?.Invoke());
         internal static void Clear() { values = new Dictionary<string, string>(); Updated = null; }
     }
 

@@ -91,12 +91,21 @@ namespace UnityEngine
                 }
             });
             launched = true;
-            LoadScene(firstScene);
+            Load(firstScene, false);
         }
 
         static IEnumerable<Type> SafeTypes(Assembly asm)
         {
             try { return asm.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
+        /// <summary>An inert object for the host: it never wakes and Find does not see it; Instantiate makes live copies.</summary>
+        public static GameObject Prefab(string name)
+        {
+            var go = new GameObject(name);
+            go.prefab = true;
+            built?.Remove(go);
+            return go;
         }
 
         internal static void Register(GameObject go)
@@ -285,14 +294,18 @@ namespace UnityEngine
         internal static void RequestScene(string name) => pendingScene = name;
 
         /// <summary>Loads a scene now: objects not kept by DontDestroyOnLoad go, the builder makes the new ones, then they wake.</summary>
-        public static void LoadScene(string name)
+        public static void LoadScene(string name) => Load(name, true);
+
+        /// <summary>The first scene keeps what the BeforeSceneLoad methods made: it is part of that scene.</summary>
+        static void Load(string name, bool unloadCurrent)
         {
             if (!Scenes.TryGetValue(name, out var builder))
             {
                 Error("Scene '" + name + "' couldn't be loaded: the host has no builder for it.");
                 return;
             }
-            foreach (var go in Live().Where(g => g.transform.parent == null && !g.kept).ToList()) DestroyNow(go);
+            if (unloadCurrent)
+                foreach (var go in Live().Where(g => g.transform.parent == null && !g.kept).ToList()) DestroyNow(go);
             pendingDestroy.RemoveAll(d => Object.IsNull(d.Key));
             ActiveScene = name;
             sceneHandle++;

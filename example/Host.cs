@@ -1,0 +1,74 @@
+// The host's part: registers the manager prefabs and a builder per scene name, and says what the player sees.
+using System.Linq;
+using System.Text;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Host
+{
+    /// <summary>A fresh engine with the game's prefabs and scenes registered.</summary>
+    public static void Setup(string prefsFile = null, string remoteFile = null)
+    {
+        Engine.Reset();
+        if (prefsFile != null) PlayerPrefs.Load(prefsFile);
+        if (remoteFile != null) RemoteSettings.Load(remoteFile);
+        Engine.ResourceFolders["Managers"] = Managers.Build();
+        Engine.Scenes["MainMenu"] = MainMenuScene.Build;
+    }
+
+    /// <summary>Runs frames of 1/60 s for the given seconds.</summary>
+    public static void Wait(float seconds)
+    {
+        for (int i = 0; i < System.Math.Max(1, (int)System.Math.Round(seconds * 60)); i++) Engine.Frame();
+    }
+
+    /// <summary>The player's click on the named button (NAME#2 for the second of that name); false when it can't be clicked.</summary>
+    public static bool Click(string name)
+    {
+        int index = 1;
+        int hash = name.LastIndexOf('#');
+        if (hash > 0) { index = int.Parse(name.Substring(hash + 1)); name = name.Substring(0, hash); }
+        var button = Object.FindObjectsOfType<Button>().Where(b => b.name == name).Skip(index - 1).FirstOrDefault();
+        bool clicked = button != null && button.Click();
+        Engine.Frame();
+        return clicked;
+    }
+
+    public static void Tap(bool left)
+    {
+        Input.Tap(left ? Screen.width / 4f : Screen.width * 3 / 4f);
+        Engine.Frame();
+    }
+
+    public static void Key(KeyCode key)
+    {
+        Input.PressKey(key);
+        Engine.Frame();
+    }
+
+    /// <summary>What the player sees: the open dialogs and panels, the visible texts and buttons, and the characters on the field.</summary>
+    public static string Look()
+    {
+        var sb = new StringBuilder();
+        sb.AppendLine("scene " + Engine.ActiveScene + "   coins " + GameInfo.COIN.Value + (Time.timeScale == 0 ? "   (time stopped)" : ""));
+        var dialogs = Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("Dialog") || t.name.EndsWith("Panel"));
+        sb.AppendLine("dialogs: " + string.Join(", ", dialogs.Select(t => t.name + (t.localPosition.y != 0 ? " (y " + t.localPosition.y + ")" : ""))));
+        foreach (var text in Object.FindObjectsOfType<Text>().Where(t => t.text != ""))
+            sb.AppendLine("  text " + text.name + ": " + text.text);
+        var buttons = Object.FindObjectsOfType<Button>().ToList();
+        sb.AppendLine("buttons: " + string.Join(", ", buttons.Select((b, i) =>
+        {
+            int n = buttons.Take(i + 1).Count(o => o.name == b.name);
+            var image = b.GetComponent<Image>();
+            return b.name + (n > 1 ? "#" + n : "") + (image != null && image.sprite != null && image.sprite.name != b.name ? " [" + image.sprite.name + "]" : "")
+                + (b.interactable ? "" : " (disabled)");
+        })));
+        foreach (var ske in Object.FindObjectsOfType<SkeletonAnimation>())
+        {
+            var entry = ske.AnimationState.GetCurrent(0);
+            sb.AppendLine("  character " + ske.name + " x " + ske.transform.position.x.ToString("0.0") + (entry != null ? " " + entry.Animation.Name : ""));
+        }
+        return sb.ToString();
+    }
+}
