@@ -82,7 +82,8 @@ namespace UnityEngine
         {
             Build(() =>
             {
-                foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                string engine = typeof(Engine).Assembly.GetName().Name;
+                foreach (var asm in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == engine)))
                 foreach (var type in SafeTypes(asm))
                 foreach (var m in type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 {
