@@ -15,6 +15,8 @@ public static class Host
         if (remoteFile != null) RemoteSettings.Load(remoteFile);
         Engine.ResourceFolders["Managers"] = Managers.Build();
         Engine.Scenes["MainMenu"] = MainMenuScene.Build;
+        Engine.Scenes["GamePlay"] = GamePlayScene.Build;
+        Engine.Scenes["GamePlayTutorial"] = GamePlayScene.BuildTutorial;
     }
 
     /// <summary>Runs frames of 1/60 s for the given seconds.</summary>
@@ -62,8 +64,12 @@ public static class Host
             int n = buttons.Take(i + 1).Count(o => o.name == b.name);
             var image = b.GetComponent<Image>();
             return b.name + (n > 1 ? "#" + n : "") + (image != null && image.sprite != null && image.sprite.name != b.name ? " [" + image.sprite.name + "]" : "")
-                + (b.interactable ? "" : " (disabled)");
+                + (b.interactable ? "" : " (disabled)") + (b.GetComponent<Outline>() != null ? " (outlined)" : "");
         })));
+        var arrows = Object.FindObjectsOfType<WaveButton>();
+        if (arrows.Length > 0)
+            sb.AppendLine("arrows: " + string.Join(" ", arrows.Select(a => (a.Side < 0 ? "left" : "right") + (a.Type == WaveButton.WaveButtonType.Correct ? "(ok)" : a.Type == WaveButton.WaveButtonType.Fail ? "(failed)" : "")))
+                + "   time bar " + Object.FindObjectOfType<Slider>().value.ToString("0.00"));
         foreach (var ske in Object.FindObjectsOfType<SkeletonAnimation>())
         {
             var entry = ske.AnimationState.GetCurrent(0);

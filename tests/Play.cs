@@ -14,6 +14,7 @@ public static class Play
     /// <summary>A first launch on a new phone, into the given scene (MainMenu, as the phone does, by default).</summary>
     public static void Launch(string scene = "MainMenu", Action before = null)
     {
+        Engine.Reset();
         File.Delete(prefsFile);
         Relaunch(scene, before);
     }
@@ -23,6 +24,7 @@ public static class Play
     {
         PlayerPrefs.Save();
         Host.Setup(prefsFile);
+        UnityEngine.Random.InitState(7);
         before?.Invoke();
         Engine.Launch(scene);
         Engine.Frame();
