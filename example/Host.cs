@@ -37,9 +37,11 @@ public static class Host
         return clicked;
     }
 
+    /// <summary>A tap on one half of the play field, and the next frame, in which the game answers it.</summary>
     public static void Tap(bool left)
     {
         Input.Tap(left ? Screen.width / 4f : Screen.width * 3 / 4f);
+        Engine.Frame();
         Engine.Frame();
     }
 

@@ -17,7 +17,7 @@ public static class Bot
                 var near = UnityEngine.Object.FindObjectsOfType<EnemyBase>()
                     .Where(e => e.state != EnemyBase.EnemyBaseState.Dead && EnemyManager.DistanceToPlayer(e) < player.AttackRange - 0.2f)
                     .OrderBy(EnemyManager.DistanceToPlayer).FirstOrDefault();
-                if (near != null) { Host.Tap(near.Side < 0); Engine.Frame(); continue; }
+                if (near != null) { Host.Tap(near.Side < 0); continue; }
             }
             Engine.Frame();
         }

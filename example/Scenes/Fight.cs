@@ -19,7 +19,7 @@ public static class Fight
         Add<BossPlayer>(go, "heartIcons", icons, "AttackEvent", "hit").enabled = false;
         Add<MeleeWeaponTrail>(go);
         Add<PlayerWeaponTrail>(go, "baseTransfrom", Go("trailBase", go).transform, "tipTransfrom", Go("trailTip", go).transform, "skeAni", ske);
-        return Add<Player>(go, "attackTarget", Go("attackTarget").transform, "shadowGo", Go("playerShadow"),
+        return Add<Player>(go, "DefaultAttackRange", 7f, "attackTarget", Go("attackTarget").transform, "shadowGo", Go("playerShadow"),
             "shadowFollowBone", "body", "hipTmp", Go("hipTmp").transform);
     }
 
