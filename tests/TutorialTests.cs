@@ -22,7 +22,7 @@ public class TutorialTests
             {
                 bool isLeft = left != null;
                 hints.Add(Play.Text(isLeft ? "leftHandText" : "rightHandText"));
-                if (hints.Count == 6) Assert.True(Object.FindObjectOfType<Enemy03>().transform.position.x < 0);
+                if (hints.Count == 6) Assert.True(Object.FindObjectOfType<Enemy03>().transform.position.x < global::Player.Instance.transform.position.x);
                 if (hints.Count == 1)
                 {
                     Host.Tap(!isLeft);
