@@ -17,6 +17,8 @@ public static class Host
         Engine.Scenes["MainMenu"] = MainMenuScene.Build;
         Engine.Scenes["GamePlay"] = GamePlayScene.Build;
         Engine.Scenes["GamePlayTutorial"] = GamePlayScene.BuildTutorial;
+        Engine.Scenes["Endless"] = EndlessScenes.Build;
+        Engine.Scenes["EndlessBoss"] = EndlessScenes.BuildBoss;
     }
 
     /// <summary>Runs frames of 1/60 s for the given seconds.</summary>
