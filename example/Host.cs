@@ -19,6 +19,8 @@ public static class Host
         Engine.Scenes["GamePlayTutorial"] = GamePlayScene.BuildTutorial;
         Engine.Scenes["Endless"] = EndlessScenes.Build;
         Engine.Scenes["EndlessBoss"] = EndlessScenes.BuildBoss;
+        Engine.Scenes["Shop"] = ShopScenes.Build;
+        Engine.Scenes["ShopTutorial"] = ShopScenes.BuildTutorial;
     }
 
     /// <summary>Runs frames of 1/60 s for the given seconds.</summary>
@@ -58,7 +60,7 @@ public static class Host
     {
         var sb = new StringBuilder();
         sb.AppendLine("scene " + Engine.ActiveScene + "   coins " + GameInfo.COIN.Value + (Time.timeScale == 0 ? "   (time stopped)" : ""));
-        var dialogs = Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("Dialog") || t.name.EndsWith("Panel"));
+        var dialogs = Object.FindObjectsOfType<Transform>().Where(t => (t.name.EndsWith("Dialog") || t.name.EndsWith("Panel")) && !t.parent.name.EndsWith("(Clone)"));
         sb.AppendLine("dialogs: " + string.Join(", ", dialogs.Select(t => t.name + (t.localPosition.y != 0 ? " (y " + t.localPosition.y + ")" : ""))));
         foreach (var text in Object.FindObjectsOfType<Text>().Where(t => t.text != ""))
             sb.AppendLine("  text " + text.name + ": " + text.text);
