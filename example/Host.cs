@@ -21,12 +21,14 @@ public static class Host
         Engine.Scenes["EndlessBoss"] = EndlessScenes.BuildBoss;
         Engine.Scenes["Shop"] = ShopScenes.Build;
         Engine.Scenes["ShopTutorial"] = ShopScenes.BuildTutorial;
+        Engine.Scenes["LuckyWheel"] = LuckyWheelScene.Build;
+        Engine.Scenes["Cube"] = CubeScene.Build;
     }
 
     /// <summary>Runs frames of 1/60 s for the given seconds.</summary>
     public static void Wait(float seconds)
     {
-        for (int i = 0; i < System.Math.Max(1, (int)System.Math.Round(seconds * 60)); i++) Engine.Frame();
+        for (int i = 0; i < System.Math.Max(1, (int)System.Math.Round(seconds * 60)); i++) Frame();
     }
 
     /// <summary>The player's click on the named button (NAME#2 for the second of that name); false when it can't be clicked.</summary>
@@ -37,7 +39,7 @@ public static class Host
         if (hash > 0) { index = int.Parse(name.Substring(hash + 1)); name = name.Substring(0, hash); }
         var button = Object.FindObjectsOfType<Button>().Where(b => b.name == name).Skip(index - 1).FirstOrDefault();
         bool clicked = button != null && button.Click();
-        Engine.Frame();
+        Frame();
         return clicked;
     }
 
@@ -46,13 +48,21 @@ public static class Host
     {
         Input.Tap(left ? Screen.width / 4f : Screen.width * 3 / 4f);
         Engine.Frame();
-        Engine.Frame();
+        Frame();
     }
 
     public static void Key(KeyCode key)
     {
         Input.PressKey(key);
+        Frame();
+    }
+
+    /// <summary>A frame; when it loaded a scene, one more, so that the new scene has started before the player acts.</summary>
+    public static void Frame()
+    {
+        string scene = Engine.ActiveScene;
         Engine.Frame();
+        if (Engine.ActiveScene != scene) Engine.Frame();
     }
 
     /// <summary>What the player sees: the open dialogs and panels, the visible texts and buttons, and the characters on the field.</summary>
@@ -76,6 +86,8 @@ public static class Host
         if (arrows.Length > 0)
             sb.AppendLine("arrows: " + string.Join(" ", arrows.Select(a => (a.Side < 0 ? "left" : "right") + (a.Type == WaveButton.WaveButtonType.Correct ? "(ok)" : a.Type == WaveButton.WaveButtonType.Fail ? "(failed)" : "")))
                 + "   time bar " + Object.FindObjectOfType<Slider>().value.ToString("0.00"));
+        var cubes = Object.FindObjectsOfType<EnemyCube>();
+        if (cubes.Length > 0) sb.AppendLine("cubes: " + string.Join(", ", cubes.OrderBy(c => System.Math.Abs(c.transform.position.x)).Select(c => (c.side < 0 ? "left" : "right") + " x " + c.transform.position.x.ToString("0.0"))));
         foreach (var ske in Object.FindObjectsOfType<SkeletonAnimation>())
         {
             var entry = ske.AnimationState.GetCurrent(0);

@@ -33,7 +33,7 @@ public static class Program
             {
                 launched = true;
                 Engine.Launch(words[0] == "scene" ? arg : "MainMenu");
-                Engine.Frame();
+                Host.Frame();
                 if (words[0] == "scene") continue;
             }
             Run(words[0], arg);
@@ -47,7 +47,7 @@ public static class Program
     {
         switch (command)
         {
-            case "scene": Engine.LoadScene(arg); Engine.Frame(); break;
+            case "scene": Engine.LoadScene(arg); Host.Frame(); break;
             case "click": if (!Host.Click(arg)) Console.WriteLine("> no button " + arg + " to click"); break;
             case "tap": Host.Tap(arg == "left"); break;
             case "key": Host.Key(arg == "left" ? KeyCode.LeftArrow : arg == "right" ? KeyCode.RightArrow : KeyCode.Y); break;

@@ -19,10 +19,12 @@ public static class Play
         Relaunch(scene, before);
     }
 
-    /// <summary>Quits (PlayerPrefs written) and launches again with what the phone kept.</summary>
+    /// <summary>Quits (PlayerPrefs written) and launches again with what the phone kept, and the game's statics fresh as in a new process.</summary>
     public static void Relaunch(string scene = "MainMenu", Action before = null)
     {
         PlayerPrefs.Save();
+        Logic.IsEndLess = false;
+        DevOne.Patterns.Dispatcher.actionDic.Clear();
         Host.Setup(prefsFile);
         UnityEngine.Random.InitState(7);
         before?.Invoke();
