@@ -83,7 +83,7 @@ public static class Host
                 + (b.interactable ? "" : " (disabled)") + (b.GetComponent<Outline>() != null ? " (outlined)" : "");
         })));
         var arrows = Object.FindObjectsOfType<WaveButton>();
-        if (arrows.Length > 0)
+        if (arrows.Length > 0 && Object.FindObjectOfType<WaveUI>().transform.localScale.x > 0)
             sb.AppendLine("arrows: " + string.Join(" ", arrows.Select(a => (a.Side < 0 ? "left" : "right") + (a.Type == WaveButton.WaveButtonType.Correct ? "(ok)" : a.Type == WaveButton.WaveButtonType.Fail ? "(failed)" : "")))
                 + "   time bar " + Object.FindObjectOfType<Slider>().value.ToString("0.00"));
         var cubes = Object.FindObjectsOfType<EnemyCube>();
