@@ -122,6 +122,11 @@ public class ShopTests
     {
         OpenShop(0);
         Host.Click("coinTabButton");
+        GoogleMobileAds.Api.RewardBasedVideoAd.CloseEarly = true;
+        Host.Click("videoCoinButton");
+        Host.Wait(1.5f);
+        Assert.Equal(0, GameInfo.COIN.Value);
+        GoogleMobileAds.Api.RewardBasedVideoAd.CloseEarly = false;
         Host.Click("videoCoinButton");
         Host.Wait(1.5f);
         Assert.Equal(15, GameInfo.COIN.Value);

@@ -48,29 +48,23 @@ public static class ShopScenes
         }
     }
 
-    static GameObject WeaponRow()
-    {
-        var row = Engine.Prefab("WeaponUIItem");
-        var main = Button("weaponIconButton", row);
-        var state = Button("weaponStateButton", row);
-        var price = Go("coinPricePanel", row);
-        Add<WeaponUIItem>(row, "nameText", Text("weaponName", row), "rangeText", Text("weaponRange", row), "mainButton", main,
-            "stateButton", state, "iconImage", main.GetComponent<Image>(), "stateImage", state.GetComponent<Image>(),
-            "lockStateSprite", Sprite("stateLocked"), "unlockStateSprite", Sprite("stateUnlocked"), "selectStateSprite", Sprite("stateEquipped"),
-            "coinPricePanel", price, "priceText", Text("weaponPrice", price));
-        return row;
-    }
+    static GameObject WeaponRow() => Row<WeaponUIItem>("weapon", (row, icon) => new object[] { "iconImage", icon,
+        "nameText", Text("weaponName", row), "rangeText", Text("weaponRange", row) });
 
-    static GameObject SkinRow()
+    static GameObject SkinRow() => Row<SkinUIItem>("skin", (row, icon) => new object[] { "skinIconImage", icon,
+        "nameText", Text("skinName", row), "descriptionText", Text("skinDescription", row) });
+
+    /// <summary>A shop row of weapons or skins: an icon button that previews or equips, a state button that buys or equips, a price.</summary>
+    static GameObject Row<T>(string kind, System.Func<GameObject, Image, object[]> fields) where T : Component
     {
-        var row = Engine.Prefab("SkinUIItem");
-        var main = Button("skinIconButton", row);
-        var state = Button("skinStateButton", row);
+        var row = Engine.Prefab(typeof(T).Name);
+        var main = Button(kind + "IconButton", row);
+        var state = Button(kind + "StateButton", row);
         var price = Go("coinPricePanel", row);
-        Add<SkinUIItem>(row, "nameText", Text("skinName", row), "descriptionText", Text("skinDescription", row), "mainButton", main,
-            "stateButton", state, "skinIconImage", main.GetComponent<Image>(), "stateImage", state.GetComponent<Image>(),
+        Add<T>(row, "mainButton", main, "stateButton", state, "stateImage", state.GetComponent<Image>(),
             "lockStateSprite", Sprite("stateLocked"), "unlockStateSprite", Sprite("stateUnlocked"), "selectStateSprite", Sprite("stateEquipped"),
-            "coinPricePanel", price, "priceText", Text("skinPrice", price));
+            "coinPricePanel", price, "priceText", Text(kind + "Price", price));
+        Add<T>(row, fields(row, main.GetComponent<Image>()));
         return row;
     }
 

@@ -42,7 +42,6 @@ namespace UnityEngine
     {
         static bool mouseDown;
         static KeyCode key;
-        static float horizontal;
         internal static bool pointerOverUI;
 
         public static Vector3 mousePosition { get; private set; }
@@ -50,7 +49,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => new Touch();
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetKeyDown(KeyCode code) => code != KeyCode.None && key == code;
-        public static float GetAxisRaw(string axis) => axis == "Horizontal" ? horizontal : 0;
+        public static float GetAxisRaw(string axis) => 0;
 
         /// <summary>The host: a tap on the play field (not on a UI element) at screen x.</summary>
         public static void Tap(float x)
@@ -61,11 +60,10 @@ namespace UnityEngine
         }
 
         public static void PressKey(KeyCode code) => key = code;
-        public static void HoldHorizontal(float value) => horizontal = value;
 
         internal static void Clear()
         {
-            mouseDown = false; key = KeyCode.None; pointerOverUI = false; horizontal = 0;
+            mouseDown = false; key = KeyCode.None; pointerOverUI = false;
         }
     }
 

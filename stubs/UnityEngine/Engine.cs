@@ -26,7 +26,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, List<Object>> ResourceFolders = new Dictionary<string, List<Object>>();
         /// <summary>Every line printed by Debug and the stand-ins, in order.</summary>
         public static readonly List<string> Log = new List<string>();
-        public static int Errors { get; private set; }
         public static bool QuitRequested { get; internal set; }
         public static string ActiveScene { get; private set; } = "";
         internal static int ActiveSceneHandle => sceneHandle;
@@ -37,11 +36,7 @@ namespace UnityEngine
             Console.WriteLine(line);
         }
 
-        internal static void Error(string line)
-        {
-            Errors++;
-            Print(line);
-        }
+        internal static void Error(string line) => Print(line);
 
         /// <summary>A fresh engine: every object gone (OnDestroy called), PlayerPrefs empty, time and input reset.</summary>
         public static void Reset()
@@ -49,7 +44,7 @@ namespace UnityEngine
             foreach (var go in objects.ToList()) if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
             objects.Clear(); pendingStart.Clear(); pendingDestroy.Clear(); Log.Clear();
             Scenes.Clear(); ResourceFolders.Clear();
-            built = null; pendingScene = null; launched = false; remoteRaised = false; Errors = 0; QuitRequested = false;
+            built = null; pendingScene = null; launched = false; remoteRaised = false; QuitRequested = false;
             ActiveScene = "";
             PlayerPrefs.Forget();
             Resources.Clear();
