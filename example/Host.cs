@@ -91,7 +91,10 @@ public static class Host
         foreach (var ske in Object.FindObjectsOfType<SkeletonAnimation>())
         {
             var entry = ske.AnimationState.GetCurrent(0);
-            sb.AppendLine("  character " + ske.name + " x " + ske.transform.position.x.ToString("0.0") + (entry != null ? " " + entry.Animation.Name : ""));
+            var boss = ske.GetComponent<BossController>();
+            var bossPlayer = ske.GetComponent<BossPlayer>();
+            sb.AppendLine("  character " + ske.name + " x " + ske.transform.position.x.ToString("0.0") + (entry != null ? " " + entry.Animation.Name : "")
+                + (boss != null ? " health " + boss.Health + "/" + boss.healthMax : "") + (bossPlayer != null && bossPlayer.enabled ? " hearts " + bossPlayer.Health : ""));
         }
         return sb.ToString();
     }

@@ -59,12 +59,13 @@ public static class ShopScenes
     {
         var row = Engine.Prefab(typeof(T).Name);
         var main = Button(kind + "IconButton", row);
+        var info = fields(row, main.GetComponent<Image>());
         var state = Button(kind + "StateButton", row);
         var price = Go("coinPricePanel", row);
         Add<T>(row, "mainButton", main, "stateButton", state, "stateImage", state.GetComponent<Image>(),
             "lockStateSprite", Sprite("stateLocked"), "unlockStateSprite", Sprite("stateUnlocked"), "selectStateSprite", Sprite("stateEquipped"),
             "coinPricePanel", price, "priceText", Text(kind + "Price", price));
-        Add<T>(row, fields(row, main.GetComponent<Image>()));
+        Add<T>(row, info);
         return row;
     }
 
