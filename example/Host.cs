@@ -60,9 +60,9 @@ public static class Host
     /// <summary>A frame; when it loaded a scene, one more, so that the new scene has started before the player acts.</summary>
     public static void Frame()
     {
-        string scene = Engine.ActiveScene;
+        int scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().handle;
         Engine.Frame();
-        if (Engine.ActiveScene != scene) Engine.Frame();
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().handle != scene) Engine.Frame();
     }
 
     /// <summary>What the player sees: the open dialogs and panels, the visible texts and buttons, and the characters on the field.</summary>
