@@ -227,7 +227,7 @@ namespace UnityEngine
             foreach (var b in running) if (Runs(b)) Call(b, "Update");
             foreach (var mb in running.OfType<MonoBehaviour>())
             {
-                foreach (var c in mb.coroutines.ToList()) if (!b0(mb) && c.Ready()) c.Step();
+                foreach (var c in mb.coroutines.ToList()) if (!Stopped(mb) && c.Ready()) c.Step();
                 foreach (var inv in mb.invokes.ToList())
                     if (Time.time >= inv.Value && !mb.destroyed)
                     {
@@ -246,7 +246,7 @@ namespace UnityEngine
             Input.Clear();
         }
 
-        static bool b0(MonoBehaviour mb) => mb.destroyed || !mb.gameObject.activeInHierarchy;
+        static bool Stopped(MonoBehaviour mb) => mb.destroyed || !mb.gameObject.activeInHierarchy;
         static bool Runs(Behaviour b) => !b.destroyed && b.awoken && b.enabled && b.started && b.gameObject.activeInHierarchy;
 
         // ---- destroy ----
