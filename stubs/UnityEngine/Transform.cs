@@ -18,11 +18,7 @@ namespace UnityEngine
             set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => parentTransform == null ? localEulerAngles : parentTransform.eulerAngles + localEulerAngles;
-            set => localEulerAngles = parentTransform == null ? value : value - parentTransform.eulerAngles;
-        }
+        public Vector3 eulerAngles => parentTransform == null ? localEulerAngles : parentTransform.eulerAngles + localEulerAngles;
 
         public Quaternion localRotation
         {
