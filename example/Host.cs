@@ -93,7 +93,9 @@ public static class Host
             var entry = ske.AnimationState.GetCurrent(0);
             var boss = ske.GetComponent<BossController>();
             var bossPlayer = ske.GetComponent<BossPlayer>();
+            var trail = ske.GetComponent<MeleeWeaponTrail>();
             sb.AppendLine("  character " + ske.name + " x " + ske.transform.position.x.ToString("0.0") + (entry != null ? " " + entry.Animation.Name : "")
+                + (ske.Skeleton.Skin != null ? " skin " + ske.Skeleton.Skin.Name : "") + (trail != null ? (trail.Emit ? " trail emitting" : " no trail") : "")
                 + (boss != null ? " health " + boss.Health + "/" + boss.healthMax : "") + (bossPlayer != null && bossPlayer.enabled ? " hearts " + bossPlayer.Health : ""));
         }
         return sb.ToString();

@@ -38,7 +38,7 @@ public class MoreGameController : Singleton<MoreGameController>
 
 		string json = RemoteSettings.GetString("MoreGameIOS", "aaa");
         // Only the "MoreGame" key's value is parsed.
-        json = RemoteSettings.GetString("MoreGame", "aaaa");
+        json = RemoteSettings.GetString("MoreGame", "aaa");
 
         Debug.Log("Json : " + json);
         

@@ -6,7 +6,7 @@ public class SelectMapDialog : MonoBehaviour
     ScrollSnapRect scrollSnap;
 
     void Start() {
-        // Ten levels per page, so integer division puts level 25 on page 2.
-        scrollSnap.startingPage = LevelManager.CurrentLevel / 10;
+        // Ten levels per page (1-10 on page 0), so level 25 is on page 2.
+        scrollSnap.startingPage = (LevelManager.CurrentLevel - 1) / 10;
     }
 }

@@ -173,13 +173,13 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void PlayEnemyDead()
     {
-       var clip = RandomUtil.GetARandomFromList(playerDeadClips);
+       var clip = RandomUtil.GetARandomFromList(enemyDeadClips);
        PlayOneShot(clip, 0.5f);
     }
 
     public void PlayPlayerDead()
     {
-        PlayEnemyDead();
+        PlayOneShot(RandomUtil.GetARandomFromList(playerDeadClips), 0.5f);
     }
 
     /// <summary>

@@ -33,6 +33,10 @@ public class LevelTests
         Host.Wait(2);
         Assert.True(GameManager.Instance.IsGameStarted);
         Assert.Equal(-2.29f, global::Player.Instance.transform.position.y, 2);
+        Assert.False(Play.Find<MeleeWeaponTrail>("Player").Emit);
+
+        Play.Relaunch("GamePlay", () => LevelManager.CurrentLevel = 10);
+        Assert.Equal(0, Play.Find<ScrollSnapRect>("ScrollSnapRect").startingPage);
 
         Play.Relaunch("GamePlay", () => GameInfo.IsNew.Value = true);
         Host.Click("backButton");
@@ -48,6 +52,7 @@ public class LevelTests
 
         Assert.Equal(2, LevelManager.CurrentLevel);
         Assert.Contains("LEVEL_2 1", FB.Logged);
+        Assert.True(Play.Logged("[sound] enemyDeadClips_"));
         int soul = GameManager.Instance.Soul;
         Assert.True(soul >= 2);
         Assert.Equal((soul * 3).ToString(), Play.Text("coinText"));
@@ -84,6 +89,7 @@ public class LevelTests
         GameInfo.COIN.Value = 150;
         Assert.True(Bot.FightUntil(() => Shown("ContinueDialog"), 20, strike: false));
         Assert.Equal(global::Player.PlayerState.Dead, global::Player.Instance.state);
+        Assert.True(Play.Logged("[sound] playerDeadClips_"));
         int waves = Engine.Log.Count(l => l.StartsWith("Wave Config"));
 
         Assert.True(Host.Click("continueCoinButton"));

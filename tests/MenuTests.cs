@@ -24,6 +24,7 @@ public class MenuTests
         Play.Launch();
         Assert.Equal("MainMenu", Engine.ActiveScene);
         Assert.True(Play.Logged("[music] mainMenuBackgroundClip"));
+        Assert.False(Play.Logged("Exception"));
         Assert.Equal(1, LocalAnalytic.Instance.logAppNumber);
         Assert.True(GameInfo.CanSpin.Value);
         var sound = SoundManager.Instance;

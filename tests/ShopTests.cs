@@ -51,6 +51,8 @@ public class ShopTests
         Assert.False(WeaponManager.Instance.weapons[2].IsLock);
         Assert.Equal(8, global::Player.Instance.AttackRange);
         Assert.Equal("idle_2", Play.Find<SkeletonAnimation>("Player").AnimationState.GetCurrent(0).Animation.Name);
+        Host.Wait(0.1f);
+        Assert.True(Play.Find<MeleeWeaponTrail>("Player").Emit);
     }
 
     [Fact]

@@ -18,7 +18,7 @@ public static class Fight
         var icons = Enumerable.Range(1, hearts).Select(i => Image("heart" + i, heartParent).gameObject).ToList();
         Add<BossPlayer>(go, "heartIcons", icons, "AttackEvent", "hit").enabled = false;
         Add<MeleeWeaponTrail>(go);
-        Add<PlayerWeaponTrail>(go, "baseTransfrom", Go("trailBase", go).transform, "tipTransfrom", Go("trailTip", go).transform, "skeAni", ske);
+        Add<PlayerWeaponTrail>(go, "baseTransfrom", Go("trailBase", go).transform, "tipTransfrom", Go("trailTip", go).transform, "skeAni", ske, "Use", true);
         return Add<Player>(go, "DefaultAttackRange", 7f, "attackTarget", Go("attackTarget").transform, "shadowGo", Go("playerShadow"),
             "shadowFollowBone", "body", "hipTmp", Go("hipTmp").transform);
     }
