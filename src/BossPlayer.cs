@@ -107,6 +107,8 @@ public class BossPlayer : MonoBehaviour
     /// </summary>
     public void TakeDamage(int damage)
     {
+        // A player already down takes no more damage, so health never drops below zero.
+        if (Health <= 0) return;
         Health -= damage;
         if(heartIcons.Count > 0)
         {

@@ -200,7 +200,7 @@ public class BossSceneController : MonoBehaviour {
             }
         }
 
-        if (isGameOver && !isBossAppered)
+        if (isGameOver || !isBossAppered)
             return;
         if (Input.GetMouseButtonDown(0) && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject()) {          
             // The left half of the screen is -1 and the right half is 1, matching

@@ -225,6 +225,7 @@ public class GameManager : MonoBehaviour
 
     private void OnDestroy()
     {
+        this.RemoveListener(EventID.EnemyDead, OnEnemyDead);
         if (!isBossScene && continueDialog != null)
         {
             continueDialog.OnContinueCallBack -= ContinueDialog_OnContinueCallBack;

@@ -32,7 +32,7 @@ public class LevelUIItem : MonoBehaviour
 			{
 				Animator animator = line.GetComponentInChildren<Animator>();
 				animator.enabled = false;
-				animator.Play("Line", -1, Random.Range(0,1));
+				animator.Play("Line", -1, Random.Range(0f,1f));
 			}
 			else
 			{

@@ -46,7 +46,7 @@ public class MoreGameController : Singleton<MoreGameController>
         {
             OnMoreGameRequestSuccess(json);
             // Subscribers receive one randomly chosen item, not the whole list.
-            if(OnMoreGameLoaded!=null)
+            if(OnMoreGameLoaded!=null && HaveGameToShow())
             {
                 Debug.Log("oooooooooooooo=>> GetRandomMoreGame");
                 OnMoreGameLoaded(GetRandomMoreGame());

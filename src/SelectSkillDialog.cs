@@ -11,9 +11,13 @@ public class SelectSkillDialog : MonoBehaviour
     {
         closeButton.onClick.AddListener(OnCloseButtonClicked);
         playButton.onClick.AddListener(OnPlayButtonClicked);
-        // The StageNumber must sit under this dialog; Show runs at once and calls SetNumber on it,
-        // so a missing child throws here.
+        // The StageNumber must sit under this dialog; Show calls SetNumber on it each time the
+        // dialog opens, so a missing child throws then.
         stageNumber = GetComponentInChildren<StageNumber>();
+    }
+
+    private void OnEnable()
+    {
         Show();
     }
 
@@ -24,13 +28,13 @@ public class SelectSkillDialog : MonoBehaviour
     private void Show()
     {
         descriptionText.text = "Description";
-        // The displayed stage comes from LevelManager.ChoiceLevel as it stands when Awake runs.
+        // The displayed stage comes from LevelManager.ChoiceLevel as it stands when the dialog opens.
         stageNumber.SetNumber(LevelManager.ChoiceLevel);
     }
 
     private void OnCloseButtonClicked()
     {
-        // Closing only deactivates the dialog, so Awake and Show do not run again on reopening.
+        // Closing only deactivates the dialog; reopening runs Show again, not Awake.
         gameObject.SetActive(false);
     }
 }

@@ -130,7 +130,7 @@ public class SpinController : MonoBehaviour
         float final = (round * 360 - item.eulerAngles.z);
         Vector3 targetAngle = new Vector3(0f, 0f, final);
 
-        wheelTransform.DOLocalRotate(targetAngle, duration, RotateMode.Fast)
+        wheelTransform.DOLocalRotate(targetAngle, duration, RotateMode.FastBeyond360)
             .SetRelative()
             .Play()
             .OnComplete(() => OnRotateComplete());

@@ -44,6 +44,7 @@ public class SpinGiftDialog : MonoBehaviour
     }
     private void Hide()
     {
+        content.localScale = Vector3.zero;
         gameObject.SetActive(false);
     }
 

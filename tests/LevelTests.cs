@@ -66,6 +66,7 @@ public class LevelTests
         Host.Click("nextButton");
         Assert.Equal(2, LevelManager.ChoiceLevel);
         Assert.Equal("GamePlay", Engine.ActiveScene);
+        Assert.Equal(2, DevOne.Patterns.Dispatcher.actionDic[DevOne.Patterns.EventID.EnemyDead].Count);
         Assert.False(Shown("SelectMapDialog"));
     }
 
@@ -168,6 +169,10 @@ public class BossLevelTests
         }
         Host.Wait(1.5f);
         Assert.NotNull(Play.Find<Transform>("ContinueDialog"));
+        Play.Find<BossController>("Boss1").Attack(false);
+        Host.Wait(1.2f);
+        Assert.Equal(0, Play.Find<BossPlayer>("Player").Health);
+        Assert.False(Play.Logged("Exception"));
         Host.Click("noThanksButton");
         Host.Wait(0.5f);
         Assert.NotNull(Play.Find<Transform>("LoseDialog"));

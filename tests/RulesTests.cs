@@ -1,6 +1,7 @@
 using System;
 using DevOne.ADS;
 using DevOne.LocalAnalytic;
+using DevOne.Patterns;
 using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -50,6 +51,20 @@ public class RulesTests
         Assert.Equal(2, LocalAnalytic.Instance.logAppDay);
         Assert.True(GameInfo.CanSpin.Value);
         Assert.Equal(0, LocalAnalytic.Instance.timeInGameToDay, 1);
+    }
+
+    [Fact]
+    public void AListenerThatLeavesDuringAnEventLetsTheNextOneHearIt()
+    {
+        Dispatcher.actionDic.Clear();
+        int heard = 0;
+        Action<object> leave = null;
+        leave = o => Dispatcher.RemoveListener(EventID.EnemyDead, leave);
+        Dispatcher.RegisterListener(EventID.EnemyDead, leave);
+        Dispatcher.RegisterListener(EventID.EnemyDead, o => heard++);
+        Dispatcher.PostEvent(EventID.EnemyDead, null);
+        Dispatcher.PostEvent(EventID.EnemyDead, null);
+        Assert.Equal(2, heard);
     }
 
     [Fact]

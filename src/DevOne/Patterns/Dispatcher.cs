@@ -27,9 +27,8 @@ namespace DevOne.Patterns
         {
             if (actionDic.ContainsKey(eventID))
             {
-                // Adding or removing a listener for this event from inside a callback changes the
-                // list during foreach and throws.
-                foreach(Action<object> call in actionDic[eventID])
+                // A copy is walked, so a callback may add or remove a listener for this event.
+                foreach(Action<object> call in actionDic[eventID].ToArray())
                 {
                     call(paramet);
                 }

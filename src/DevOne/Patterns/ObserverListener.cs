@@ -10,9 +10,13 @@ namespace DevOne.Patterns
 
         private void Awake()
         {
-            // Registered in Awake and never removed, so the callback stays in the static list
-            // after this object is destroyed.
+            // Registered in Awake and removed in OnDestroy, so a destroyed object is never called.
             Dispatcher.RegisterListener(eventID, OnCallBack);
+        }
+
+        private void OnDestroy()
+        {
+            Dispatcher.RemoveListener(eventID, OnCallBack);
         }
 
         private void OnCallBack(object obj)
