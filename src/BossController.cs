@@ -193,7 +193,6 @@ public class BossController : MonoBehaviour
                 player.BeHit();   
             }
 
-            string _animationName = trackEntry.Animation.Name;
             if(eventName != KillEvent)
             {
                 if (IsBoss1)
@@ -293,7 +292,6 @@ public class BossController : MonoBehaviour
             {
                 SoundManager.Instance.PlayBoss02AttackSpecial();
             }
-            BossPlayer player = FindObjectOfType<BossPlayer>();
         }
         // After any attack the boss returns to a looping stand.
         ani.AddAnimation(0, Standing, true, 0f);

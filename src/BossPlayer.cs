@@ -112,7 +112,6 @@ public class BossPlayer : MonoBehaviour
         Health -= damage;
         if(heartIcons.Count > 0)
         {
-            int currentIcon = heartIcons.Count - 1;
             heartIcons[Health].gameObject.SetActive(false);
         }
     }

@@ -76,12 +76,10 @@ public class EnemyManager : MonoBehaviour
             if (Logic.IsEndLess)
                 return;
 
-            EnemyBase enemy = (EnemyBase)obj;
             --enemyInWaveNumber;
 
             if (enemyInWaveNumber <= 0)
             {
-                string enemyType = Player.Instance.GetComponent<PlayerAnimation>().lastAttack.Animation;
                 // waveIndex has already been incremented by CreateWave, so this allows
                 // waveConfig.Max waves in total.
                 if (waveIndex < waveConfig.Max)
