@@ -44,7 +44,7 @@ public class EnemyManager : MonoBehaviour
     /// </summary>
     public void LoadWave(int level)
     {
-        string str = string.Empty;
+        string str;
 
         if (level < 10)
         {
@@ -184,19 +184,16 @@ public class EnemyManager : MonoBehaviour
     /// </summary>
     public void CreatEndlessWave(int Wave)
     {
-        float moveSpeed = 15f;
-        float level = Wave;
-        float moveSpeed1 = moveSpeed + level * 0.07f + UnityEngine.Random.Range(0, 2);
+        float moveSpeed = 15f + Wave * 0.07f + UnityEngine.Random.Range(0, 2);
         enemyChars.Clear();
 
-        int n1 = (int)(level / 10) + UnityEngine.Random.Range(0, 2);
-        int n2 = (int)(level / 10) + UnityEngine.Random.Range(0, 2);
-        int n3 = (int)(level / 8) + UnityEngine.Random.Range(4, 7);
-        // n4 is the count of type '0', n1 of '1', and n2 of '2'.
-        int n4 = n3;
-        enemyInWaveNumber = n4 + n1 + n2;
+        int n1 = Wave / 10 + UnityEngine.Random.Range(0, 2);
+        int n2 = Wave / 10 + UnityEngine.Random.Range(0, 2);
+        int n3 = Wave / 8 + UnityEngine.Random.Range(4, 7);
+        // n3 is the count of type '0', n1 of '1', and n2 of '2'.
+        enemyInWaveNumber = n3 + n1 + n2;
 
-        for (int i = 0; i < n4; i++)
+        for (int i = 0; i < n3; i++)
         {
             enemyChars.Add('0');
         }
@@ -223,7 +220,7 @@ public class EnemyManager : MonoBehaviour
             int side = UnityEngine.Random.value > 0.5f ? -1 : 1;
             float distance = 12 * i + CreatRange;
             EnemyBase enemyGo = CreateEnemy(type, side, distance);
-            enemyGo.Setup(Player.Instance, this, moveSpeed1);
+            enemyGo.Setup(Player.Instance, this, moveSpeed);
         }
     }
 

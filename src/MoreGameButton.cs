@@ -26,8 +26,7 @@ public class MoreGameButton : MonoBehaviour
 
     private void OnMoreGameButtonClicked()
     {
-        string url = string.Empty;
-        url = "market://details?id=" + gameID;
+        string url = "market://details?id=" + gameID;
         Application.OpenURL(url);
     }
 

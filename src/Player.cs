@@ -177,8 +177,8 @@ public class Player : MonoBehaviour {
         // In the tutorial a tap on the wrong side is consumed and ignored, and the player stays
         // Idle.
         if (InGameTutorialController.Instance != null) {
-            var tapLeft = side == 1 ? 0 : 1;
-            if (tapLeft != (InGameTutorialController.Instance.CanTapLeft ? 1 : 0)) {
+            bool tapLeft = side != 1;
+            if (tapLeft != InGameTutorialController.Instance.CanTapLeft) {
                 return;
             }
         }

@@ -67,7 +67,7 @@ public class PlayerAnimation : MonoBehaviour
 
     public float PlayAttack (int side) {
         LookAtSide(side);
-        var attackInfo = (AttackInfo)null;
+        AttackInfo attackInfo = null;
         if (lastAttack == null) {
             attackInfo = RandomUtil.GetARandomFromList<AttackInfo>(AttackInfos);
         } else if (lastAttack.Animation == WeaponAnis.UpAttack.Animation){

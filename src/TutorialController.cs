@@ -41,8 +41,7 @@ public class TutorialController : MonoBehaviour
     {
         // The key is TutorialSaveKey followed by the id. An id never set reads as 0, which means
         // not done.
-        bool isTuotial = PlayerPrefs.GetInt(TutorialSaveKey + id, 0) == 1; 
-        return isTuotial;
+        return PlayerPrefs.GetInt(TutorialSaveKey + id, 0) == 1;
     }
 
     public void SetTutorial(string id)

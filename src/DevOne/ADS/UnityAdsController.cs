@@ -21,8 +21,7 @@ namespace DevOne.ADS
 
         void Start()
         {
-            var gameId = string.Empty;
-            gameId = "YOUR_UNITY_ADS_GAME_ID";
+            var gameId = "YOUR_UNITY_ADS_GAME_ID";
             Advertisement.Initialize(gameId);
         }
 
