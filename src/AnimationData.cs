@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine;
 
 [CreateAssetMenu (fileName = "animationData", menuName = "DevOne/animationData")]
 public class AnimationData : ScriptableObject {

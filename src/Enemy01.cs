@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Enemy01 : EnemyBase
 {
-    public Enemy01()
-    {
-    }
-
     public override void TakeDamage()
     {
         base.TakeDamage();

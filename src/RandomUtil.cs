@@ -6,10 +6,6 @@ using Random = UnityEngine.Random;
 
 public class RandomUtil
 {
-    public RandomUtil()
-    {
-    }
-
     public static T GetARandomFromList<T>(List<T> elements)
     {
         // The upper bound is exclusive, so every index is valid. An empty list makes the lookup

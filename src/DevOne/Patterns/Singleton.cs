@@ -14,10 +14,6 @@ namespace DevOne.Patterns
         public static  T Instance;
         public abstract void InitInAwake();
 
-        protected Singleton()
-        {
-        }
-
         /// <summary>
         /// The first copy to wake becomes Instance and survives scene loads. Later copies destroy
         /// their whole object before InitInAwake runs.
