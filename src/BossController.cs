@@ -300,7 +300,7 @@ public class BossController : MonoBehaviour
     public void SetSide(int side) {
         // Side -1 keeps the skeleton unflipped and 1 flips it. The boss sits at Distance * side on
         // x. skeAni comes from StartAppear.
-        skeAni.Skeleton.FlipX = side == -1 ? false : true;
+        skeAni.Skeleton.FlipX = side != -1;
         this.side = side;
         float x = Distance * side;
         transform.position = new Vector3(x, transform.position.y, transform.position.z);

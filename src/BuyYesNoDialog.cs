@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class BuyYesNoDialog : MonoBehaviour
@@ -12,12 +11,12 @@ public class BuyYesNoDialog : MonoBehaviour
     [SerializeField] private bool Tutorial;
     private void Awake()
     {
-         buyButton.onClick.AddListener(new UnityAction(OnBuyButtonClicked));
+         buyButton.onClick.AddListener(OnBuyButtonClicked);
          // In tutorial mode the cancel button gets no listener, so the dialog can only be closed
          // by buying.
          if(!Tutorial)
          {
-            cancelButton.onClick.AddListener(new UnityAction(OnCancelButtonClicked));
+            cancelButton.onClick.AddListener(OnCancelButtonClicked);
          }
     }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 
@@ -13,9 +12,9 @@ public class CheckMoneyDialog : MonoBehaviour
     [SerializeField] private bool Tutorial;
     private void Awake()
     {
-        buyGoldButton.onClick.AddListener(new UnityAction(OnBuyGoldButtonClicked));
-        viewRewardButton.onClick.AddListener(new UnityAction(OnViewRewardButtonClicked));
-        closeButton.onClick.AddListener(new UnityAction(OnCloseButtonClicked));
+        buyGoldButton.onClick.AddListener(OnBuyGoldButtonClicked);
+        viewRewardButton.onClick.AddListener(OnViewRewardButtonClicked);
+        closeButton.onClick.AddListener(OnCloseButtonClicked);
     }
 
     private void OnBuyGoldButtonClicked()

@@ -49,7 +49,7 @@ public class EndlessBossSceneController : MonoBehaviour
         bossPlayer.Health = 1;
         // These events are static and outlive this scene. Each one is unsubscribed in OnDestroy so
         // a reloaded scene does not call handlers on a destroyed controller.
-        BossPlayer.OnAttackComplete += BossPlayer_OnAttackComplete; ;
+        BossPlayer.OnAttackComplete += BossPlayer_OnAttackComplete;
         BossPlayer.OnBossPlayerDead += BossPlayer_OnBossPlayerDead;
         WaveUI.OnInputComplete += WaveUI_OnInputComplete;
         WaveUI.OnInputFail += WaveUI_OnInputFail;
@@ -252,7 +252,7 @@ public class EndlessBossSceneController : MonoBehaviour
 
     private void OnDestroy()
     {
-        BossPlayer.OnAttackComplete -= BossPlayer_OnAttackComplete; ;
+        BossPlayer.OnAttackComplete -= BossPlayer_OnAttackComplete;
         BossPlayer.OnBossPlayerDead -= BossPlayer_OnBossPlayerDead;
         WaveUI.OnInputComplete -= WaveUI_OnInputComplete;
         WaveUI.OnInputFail -= WaveUI_OnInputFail;

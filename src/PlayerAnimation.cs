@@ -91,7 +91,7 @@ public class PlayerAnimation : MonoBehaviour
 
     void LookAtSide(int side) {
         // Sprites face left by default; side 1 flips to face right.
-        skeAni.skeleton.flipX = (side == 1) ? true : false;
+        skeAni.skeleton.flipX = side == 1;
     }
 
     

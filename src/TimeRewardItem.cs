@@ -1,5 +1,4 @@
 using DevOne.LocalAnalytic;
-using DevOne.Patterns;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,12 +27,12 @@ public class TimeRewardItem : MonoBehaviour
         // The flag lives in PlayerPrefs under DaySaveString plus a fixed suffix, so it survives
         // restarts and each item with its own DaySaveString keeps a separate flag.
         get { return PlayerPrefs.GetInt(DaySaveString + "TimeRewardItem_Clamped", 0) == 1; }
-        set { PlayerPrefs.SetInt(DaySaveString + "TimeRewardItem_Clamped", value == true ? 1 : 0); }
+        set { PlayerPrefs.SetInt(DaySaveString + "TimeRewardItem_Clamped", value ? 1 : 0); }
     }
 
     private void Awake()
     {
-        if (isClamped == true)
+        if (isClamped)
         {
             // Hides the coin particle when the reward is already taken, so it does not show again
             // after a reload.
@@ -43,7 +42,7 @@ public class TimeRewardItem : MonoBehaviour
 
     private void OnEnable()
     {
-        if (isClamped == true)
+        if (isClamped)
         {
             tapCoinParticle.SetActive(false);
         }
@@ -54,7 +53,7 @@ public class TimeRewardItem : MonoBehaviour
         mButton.onClick.AddListener(OnButtonClicked);
 
         //show clam 1
-        if (Singleton<LocalAnalytic>.Instance.logAppNumberInDay == 1 && Singleton<SceneCountManager>.Instance.IsFirstTimeLoadScene("MainMenu") == true)
+        if (LocalAnalytic.Instance.logAppNumberInDay == 1 && SceneCountManager.Instance.IsFirstTimeLoadScene("MainMenu"))
         {
             // The flag is cleared only on the first launch of the day and the first MainMenu load,
             // which makes the reward claimable once per day.
@@ -69,7 +68,7 @@ public class TimeRewardItem : MonoBehaviour
     {
         // canClamp is set only by Update once the time has elapsed, so early or repeated taps add
         // no coins.
-        if (canClamp == false || isClamped == true)
+        if (!canClamp || isClamped)
         {
             return;
         }
@@ -84,12 +83,12 @@ public class TimeRewardItem : MonoBehaviour
     void Update()
     {
         // Values are in seconds. For example, 6000 - 5400 played gives 600, shown as "10m:00s".
-        timeRemaining = TimeForReward - Singleton<LocalAnalytic>.Instance.timeInGameToDay;
+        timeRemaining = TimeForReward - LocalAnalytic.Instance.timeInGameToDay;
         DisplayTitle(timeRemaining);
 
         if (timeRemaining <= 0)
         {
-            if (isClamped == false)
+            if (!isClamped)
             {
                 canClamp = true;
                 ShowClamp();
@@ -146,7 +145,7 @@ public class TimeRewardItem : MonoBehaviour
 
     public bool CheckCanReward()
     {
-        if(isClamped == false && Singleton<LocalAnalytic>.Instance.timeInGameToDay > TimeForReward)
+        if(!isClamped && LocalAnalytic.Instance.timeInGameToDay > TimeForReward)
         {
             return true;
         }

@@ -1,4 +1,3 @@
-using DevOne.Patterns;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI; 
@@ -19,7 +18,7 @@ public class TutorialController : MonoBehaviour
         if (Instance == null)
         {
             //NEU day la lan dau tien vao game trong ngay
-            if (Singleton<DevOne.LocalAnalytic.LocalAnalytic>.Instance.logAppNumberInDay == 1)
+            if (DevOne.LocalAnalytic.LocalAnalytic.Instance.logAppNumberInDay == 1)
             {
                 GameInfo.CanSpin.Value = true;
             }
