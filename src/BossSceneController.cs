@@ -117,7 +117,7 @@ public class BossSceneController : MonoBehaviour {
         UtilTask.Schedule(this, () => {
             GameplayUI.Instance.ShowWinDialog(coin);
             SoundManager.Instance.PlayWinGame();
-        },1.8f);
+        }, GameInfo.TIME_DIALOG);
     }
 
     private void BossAnimationController_OnAttackComplete() {
@@ -168,7 +168,7 @@ public class BossSceneController : MonoBehaviour {
     private void ShowLose() {
         UtilTask.Schedule(this, () => {
             GameOver();
-        }, 1.8f);
+        }, GameInfo.TIME_DIALOG);
     }
 
     private void GameOver() {

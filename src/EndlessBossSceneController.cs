@@ -65,7 +65,7 @@ public class EndlessBossSceneController : MonoBehaviour
     private void BossAddDesign()
     {
         int wave = GameInfo.EndlessWave.Value;
-        int design = wave / 15;
+        int design = wave / EndlessSceneController.BossWave;
         if( design >4 )
         {
             AddBoss(bossControllers[0]);

@@ -71,7 +71,7 @@ public class EndlessSceneController : MonoBehaviour
         {
             UtilTask.Schedule(this, () => {
                 GameOver();
-            }, 1.8f);
+            }, GameInfo.TIME_DIALOG);
         }
     }
 

@@ -187,7 +187,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    private void GameOver(float time = 1.8f)
+    private void GameOver(float time = GameInfo.TIME_DIALOG)
     {
         Debug.Log("GameOver ");
 
@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour
         {
             SoundManager.Instance.PlayWinGame();
             GameplayUI.Instance.ShowWinDialog(coin);
-        }, 1.8f);
+        }, GameInfo.TIME_DIALOG);
     }
 
     private void OnDestroy()

@@ -200,8 +200,7 @@ public class MainMenuUI : MonoBehaviour
 
 	public void UnlockAllLevelAndMoreCoin()
 	{
-		// 50 equals LevelManager.MaxLevel; a higher value would be ignored by the setter.
-		LevelManager.CurrentLevel = 50;
+		LevelManager.CurrentLevel = LevelManager.MaxLevel;
 		GameInfo.COIN.Value += 1000000;
 	}
 }

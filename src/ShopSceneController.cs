@@ -35,7 +35,7 @@ public class ShopSceneController : MonoBehaviour
 	{
 		if(obj == AdsManager.RewardType.ForPlusCoin)
 		{
-			GameInfo.COIN.Value += 15;		
+			GameInfo.COIN.Value += GameInfo.COIN_PLUS;		
 		}
 	}
 
