@@ -141,8 +141,8 @@ public class EnemyManager : MonoBehaviour
 
             int side = UnityEngine.Random.value > 0.5f ? -1 : 1;
             float distance = 12 * i + CreatRange;
-            EnemyBase enemyGo = CreateEnemy(type, side, distance);
-            enemyGo.Setup(Player.Instance, this, moveSpeed);
+            EnemyBase enemy = CreateEnemy(type, side, distance);
+            enemy.Setup(Player.Instance, this, moveSpeed);
         }
     }
 
@@ -164,15 +164,15 @@ public class EnemyManager : MonoBehaviour
 
         waveIndex++;
 
-        EnemyBase enemyGo0 = CreateEnemy('0', 1, CreatRange);
-        EnemyBase enemyGo1 = CreateEnemy('0', -1, CreatRange + 10f);
-        enemyGo0.Setup(Player.Instance, this, moveSpeed);
-        enemyGo1.Setup(Player.Instance, this, moveSpeed);
+        EnemyBase enemy0 = CreateEnemy('0', 1, CreatRange);
+        EnemyBase enemy1 = CreateEnemy('0', -1, CreatRange + 10f);
+        enemy0.Setup(Player.Instance, this, moveSpeed);
+        enemy1.Setup(Player.Instance, this, moveSpeed);
 
-        EnemyBase enemyGo2 = CreateEnemy('1', 1, CreatRange + 60f);
-        EnemyBase enemyGo3 = CreateEnemy('2', 1, CreatRange + 8f * 5 * 3);
-        enemyGo2.Setup(Player.Instance, this, moveSpeed);
-        enemyGo3.Setup(Player.Instance, this, moveSpeed);
+        EnemyBase enemy2 = CreateEnemy('1', 1, CreatRange + 60f);
+        EnemyBase enemy3 = CreateEnemy('2', 1, CreatRange + 8f * 5 * 3);
+        enemy2.Setup(Player.Instance, this, moveSpeed);
+        enemy3.Setup(Player.Instance, this, moveSpeed);
     }
 
 
@@ -219,8 +219,8 @@ public class EnemyManager : MonoBehaviour
 
             int side = UnityEngine.Random.value > 0.5f ? -1 : 1;
             float distance = 12 * i + CreatRange;
-            EnemyBase enemyGo = CreateEnemy(type, side, distance);
-            enemyGo.Setup(Player.Instance, this, moveSpeed);
+            EnemyBase enemy = CreateEnemy(type, side, distance);
+            enemy.Setup(Player.Instance, this, moveSpeed);
         }
     }
 

@@ -23,9 +23,9 @@ public class SelectMapItem : MonoBehaviour {
 			// Only the item for the current level gets a yellow outline, added at runtime.
 			if(level == LevelManager.CurrentLevel)
 			{
-				var shadow = item.gameObject.AddComponent<Outline>();
-				shadow.effectColor = Color.yellow;
-				shadow.effectDistance = new Vector2(3,3);
+				var outline = item.gameObject.AddComponent<Outline>();
+				outline.effectColor = Color.yellow;
+				outline.effectDistance = new Vector2(3,3);
 			}
 		}
 	}

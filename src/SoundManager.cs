@@ -101,9 +101,9 @@ public class SoundManager : MonoBehaviour
 
     }
     
-    void MusicBgOn_OnChanged(bool soundOn)
+    void MusicBgOn_OnChanged(bool musicOn)
     {
-        backgroundAudio.mute = !soundOn;
+        backgroundAudio.mute = !musicOn;
     }
 
     void SoundOn_OnChanged(bool soundOn)
