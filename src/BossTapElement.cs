@@ -77,7 +77,7 @@ public class BossTapElement : MonoBehaviour
     /// On a matching side the target turns green, flies sideways at 20 times its speed and is
     /// destroyed after 2 s. On a wrong side it turns red and keeps falling.
     /// </summary>
-    public void TakeDamge(int side) {
+    public void TakeDamage(int side) {
         if (Side == side) {
             render.color = CORRECT_COLOR;
             Destroy(gameObject, 2f);

@@ -44,14 +44,14 @@ public class ContinueDialog : MonoBehaviour
     public void Show()
     {
         isEndless = false;
-        Open(GameInfo.COIN.Value >= Price, AdsManager.Instance.IsReawredLoaded());
+        Open(GameInfo.COIN.Value >= Price, AdsManager.Instance.IsRewardLoaded());
     }
 
     public void ShowEndless()
     {
         isEndless = true;
         Open(GameInfo.EndlessUseCoinCount.Value < MaxUse && GameInfo.COIN.Value >= Price,
-            GameInfo.EndlessUseAdsCount.Value < MaxUse && AdsManager.Instance.IsReawredLoaded());
+            GameInfo.EndlessUseAdsCount.Value < MaxUse && AdsManager.Instance.IsRewardLoaded());
     }
 
     private void Open(bool canPay, bool canWatch)

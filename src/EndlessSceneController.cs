@@ -16,7 +16,7 @@ public class EndlessSceneController : MonoBehaviour
     private Player player;
     private BossPlayer bossPlayer;
     private EnemyManager enemyManager;
-    private BossSceneController bossScenceController;
+    private BossSceneController bossSceneController;
     public Text waveText;
     [SerializeField] EndlessDialog endlessDialog;
     [SerializeField] ContinueDialog contineDialog;
@@ -28,7 +28,7 @@ public class EndlessSceneController : MonoBehaviour
         this.player = FindObjectOfType<Player>();
         this.bossPlayer = FindObjectOfType<BossPlayer>();
         this.enemyManager = FindObjectOfType<EnemyManager>();
-        this.bossScenceController = FindObjectOfType<BossSceneController>();
+        this.bossSceneController = FindObjectOfType<BossSceneController>();
 
         this.RegisterListener(EventID.EnemyDead, OnEnemyDead);
         player.OnPlayerDeadInEndless += Player_OnPlayerDeadInEndless;

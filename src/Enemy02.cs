@@ -26,7 +26,7 @@ public class Enemy02 : EnemyBase {
         }
     }
 
-    protected override void CompleAnimationCallBack(string aniName) {
+    protected override void CompleteAnimationCallBack(string aniName) {
         if (aniName == BeHitName) {
             state = EnemyBaseState.Attacking;
             enemyManager.EnemyAttack(this);

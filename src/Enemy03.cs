@@ -36,7 +36,7 @@ public class Enemy03 : EnemyBase {
         }
     }
 
-    protected override void CompleAnimationCallBack(string aniName) {
+    protected override void CompleteAnimationCallBack(string aniName) {
         if (aniName == BeHitName) {
             // Normal speed again after the hit animation.
             aniState.SetAnimation(0, AppearName, false).TimeScale = 1f;

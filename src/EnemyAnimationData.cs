@@ -29,11 +29,11 @@ public class EnemyAnimationData : MonoBehaviour {
 	public string GetDeadAnimation (StickAttackInfo info) {
 		switch (info.attackType) {
 		case AttackType.Down:
-			return this.GetRandomAniamtion (DeadDownAnis);
+			return this.GetRandomAnimation (DeadDownAnis);
 		case AttackType.Up: 
-			return this.GetRandomAniamtion (DeadUpAnis);
+			return this.GetRandomAnimation (DeadUpAnis);
 		case AttackType.Side: 
-			return this.GetRandomAniamtion (DeadSideAnis);
+			return this.GetRandomAnimation (DeadSideAnis);
 		default :
 			throw new Exception ("Not found attack with type: " + info.attackType);
 		}
@@ -48,7 +48,7 @@ public class EnemyAnimationData : MonoBehaviour {
 	/// Integer Random.Range excludes the upper bound, so every entry can be picked; an empty list
 	/// gives index 0 and throws.
 	/// </summary>
-	string GetRandomAniamtion (List<string> animations ) {
+	string GetRandomAnimation (List<string> animations ) {
 		int idx = UnityEngine.Random.Range (0, animations.Count);
 		return animations [idx];
 	}

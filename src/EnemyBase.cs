@@ -105,10 +105,10 @@ public class EnemyBase : MonoBehaviour
     private void AniState_Complete(TrackEntry trackEntry)
     {
         string aniName = trackEntry.Animation.Name;
-        CompleAnimationCallBack(aniName);
+        CompleteAnimationCallBack(aniName);
     }
 
-    protected virtual void CompleAnimationCallBack(string aniName)
+    protected virtual void CompleteAnimationCallBack(string aniName)
     {
         
     }

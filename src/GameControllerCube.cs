@@ -34,7 +34,7 @@ public class GameControllerCube : MonoBehaviour
             if (enemy.side == side)
             {
                 spawner.AddEnemy();
-                spawner.MoveEnmies();
+                spawner.MoveEnemies();
                 Destroy(enemy.gameObject);
             }
             else

@@ -63,7 +63,7 @@ public class LoseDialog : MonoBehaviour
 
 	void Start () {
         // The x2 button is only enabled when a rewarded ad is already loaded at start.
-        if (AdsManager.Instance.IsReawredLoaded())
+        if (AdsManager.Instance.IsRewardLoaded())
         {
             moreCoinButton.interactable = true;
         }

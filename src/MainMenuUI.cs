@@ -25,7 +25,7 @@ public class MainMenuUI : MonoBehaviour
 	[SerializeField] private Button spinButton;
 	[SerializeField] private GameObject loadingGo;
 
-	private bool  isLoadingScence;
+	private bool  isLoadingScene;
 
 	public bool   IsTest;
 	public GameObject testGo;
@@ -125,21 +125,21 @@ public class MainMenuUI : MonoBehaviour
 	{
 		// Once any scene load starts, every menu button ignores further taps; the flag is never
 		// cleared on this object.
-		if (!isLoadingScence)
+		if (!isLoadingScene)
 		{
 			SceneManager.LoadScene("LuckyWheel");
-			isLoadingScence = true;
+			isLoadingScene = true;
 		}
 	}
 
 	private void DiMapClicked()
 	{
-		if (!isLoadingScence)
+		if (!isLoadingScene)
 		{
 			Logic.IsEndLess = false;
 			GameInfo.IsNew.Value = true;
 			loadingGo.SetActive(true);
-			isLoadingScence = true;
+			isLoadingScene = true;
 			// The tutorial scene is used until "Tutorial_InGameTuroial" is marked done.
 			SceneManager.LoadSceneAsync(TutorialController.Instance.IsTutorialed("Tutorial_InGameTuroial") ? "GamePlay" : "GamePlayTutorial");
 
@@ -150,9 +150,9 @@ public class MainMenuUI : MonoBehaviour
 
 	void EndLessClicked()
 	{
-		if (!isLoadingScence)
+		if (!isLoadingScene)
 		{
-			isLoadingScence = true;
+			isLoadingScene = true;
 			Logic.IsEndLess = true;
 			SceneManager.LoadSceneAsync("Endless");
 			loadingGo.SetActive(true);
@@ -168,7 +168,7 @@ public class MainMenuUI : MonoBehaviour
 
 	void ShopButtonClicked()
 	{
-		if (!isLoadingScence)
+		if (!isLoadingScene)
 		{
 			FindObjectOfType<MainMenuTutorialController>().HideShopButtonTutorial();
 
@@ -177,7 +177,7 @@ public class MainMenuUI : MonoBehaviour
 			if (!TutorialController.Instance.IsTutorialed("Tutorial_FirstShopButton"))
 				MainMenuTutorialController.Instance.HideShopButtonTutorial();
 			loadingGo.SetActive(true);
-			isLoadingScence = true;
+			isLoadingScene = true;
 		}
 	}
 

@@ -76,9 +76,9 @@ public class MoreGameController : Singleton<MoreGameController>
         if (HaveGameToShow() == false) throw new Exception("Not exist more game!");
 
         // The int overload excludes the maximum: with 3 items it returns 0, 1 or 2.
-        int ramdom = UnityEngine.Random.Range(0, data.items.Count);
+        int randomIndex = UnityEngine.Random.Range(0, data.items.Count);
 
-        return data.items[ramdom];
+        return data.items[randomIndex];
     }
 
 	public MoreGameItem GetListMoreGame()

@@ -27,7 +27,7 @@ public class SettingPanel : MonoBehaviour
     bool isAppearing = false;
     bool isAppear = false;
     Vector3 AppearPoint;
-    Vector3 DisapperPoint;
+    Vector3 DisappearPoint;
     [SerializeField]
     private Ease easeType;
 
@@ -50,10 +50,10 @@ public class SettingPanel : MonoBehaviour
         float height = panelContentImage.GetComponent<RectTransform>().sizeDelta.y;
         // The closed position is one panel height lower; e.g. open at y=0 with a height of 300
         // gives closed at y=-300.
-        DisapperPoint = AppearPoint - new Vector3(0, height, 0);
+        DisappearPoint = AppearPoint - new Vector3(0, height, 0);
 
         // The panel starts closed, matching isAppear being false.
-        panelContentImage.transform.localPosition = DisapperPoint;
+        panelContentImage.transform.localPosition = DisappearPoint;
         
         exitButton.onClick.AddListener(OnExitClick);
     }
@@ -86,7 +86,7 @@ public class SettingPanel : MonoBehaviour
         }
         else
         {
-            panelContentImage.transform.DOLocalMove(DisapperPoint, 0.25f).Play().SetEase(easeType);
+            panelContentImage.transform.DOLocalMove(DisappearPoint, 0.25f).Play().SetEase(easeType);
         }
     }
 

@@ -21,7 +21,7 @@ public class SkillUIItem : MonoBehaviour {
 	SkillInfo skill;
 	void Awake()
 	{
-		upgradeButton.onClick.AddListener(OnUpgradButtonClicked);
+		upgradeButton.onClick.AddListener(OnUpgradeButtonClicked);
 		buyButton.onClick.AddListener(OnBuyButtonClicked);
 	}
 
@@ -38,7 +38,7 @@ public class SkillUIItem : MonoBehaviour {
 		Setup(skill);
 	}
 
-	private void OnUpgradButtonClicked()
+	private void OnUpgradeButtonClicked()
 	{
 		// GetNextUpgrade is called twice, once for the check and once for the charge.
 		if(GameInfo.COIN.Value >= skill.GetNextUpgrade().Price)

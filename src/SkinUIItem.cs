@@ -148,11 +148,11 @@ public class SkinUIItem : MonoBehaviour {
 			ShowCurrent();
 		else
 			ShowNormal();
-		DiplayInfo(skin);
+		DisplayInfo(skin);
 		
 	}
 
-	void DiplayInfo(SkinInfo skinInfo)
+	void DisplayInfo(SkinInfo skinInfo)
 	{
 		nameText.text = skinInfo.DisplayName;
 		descriptionText.text = skinInfo.Description;

@@ -41,7 +41,7 @@ public class SpawnCubeManager : MonoBehaviour
     /// <summary>
     /// The front cube leaves the line and the others move up a place.
     /// </summary>
-    public void MoveEnmies()
+    public void MoveEnemies()
     {
         enemies.RemoveAt(0);
         foreach (EnemyCube enemy in enemies)

@@ -53,7 +53,7 @@ public class SpinController : MonoBehaviour
         {
             SetSpin();
         }
-        else if(AdsManager.Instance.IsReawredLoaded() && CanSpin == false)
+        else if(AdsManager.Instance.IsRewardLoaded() && CanSpin == false)
         {
             SetRewardSpin();
         }
@@ -73,7 +73,7 @@ public class SpinController : MonoBehaviour
         {
             Spin();
         }
-        else if(AdsManager.Instance.IsReawredLoaded() && CanSpin == false && !IsRotating)
+        else if(AdsManager.Instance.IsRewardLoaded() && CanSpin == false && !IsRotating)
         {
             AdsManager.Instance.ShowReward(AdsManager.RewardType.ForCoin);
         }
@@ -155,7 +155,7 @@ public class SpinController : MonoBehaviour
 
         // Once the spin ends, the button offers a video if one is loaded, otherwise it shows as
         // unavailable.
-        if (AdsManager.Instance.IsReawredLoaded())
+        if (AdsManager.Instance.IsRewardLoaded())
         {
             SetRewardSpin();
         }

@@ -96,7 +96,7 @@ public class TimeRewardItem : MonoBehaviour
             else
             {
                 canClamp = false;
-                ShowClapmDone();
+                ShowClampDone();
             }
         }
         else
@@ -105,7 +105,7 @@ public class TimeRewardItem : MonoBehaviour
         }
     }
 
-    private void ShowClapmDone()
+    private void ShowClampDone()
     {
         mButton.GetComponent<Image>().sprite = clampDoneSprite;
     }

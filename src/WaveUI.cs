@@ -204,7 +204,7 @@ public class WaveUI : MonoBehaviour
 
     }
 
-    private void DisapperEffect()
+    private void DisappearEffect()
     {
         transform.localScale = Vector3.zero;
         transform.DOScale(0, 0.3f).Play();

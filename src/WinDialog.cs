@@ -37,7 +37,7 @@ int coin;
 	void Start()
 	{
 		// The x2 option is enabled only if a rewarded ad was loaded when the dialog started.
-		x2CoinButton.interactable = AdsManager.Instance.IsReawredLoaded();
+		x2CoinButton.interactable = AdsManager.Instance.IsRewardLoaded();
 	}
 
 	void OnHomeClick()

@@ -41,7 +41,7 @@ namespace DevOne.ADS
             bannerID = androidBannerID;
             fullID = androidFullID;
             rewardID = androidRewardID;
-            RequestIntertitial();
+            RequestInterstitial();
 
             rewardBase = RewardBasedVideoAd.Instance;
             rewardBase.OnAdClosed += RewardBase_OnAdClosed;
@@ -87,7 +87,7 @@ namespace DevOne.ADS
             rewardBase.LoadAd(CreateRequest(), rewardID);
         }
 
-        private void RequestIntertitial()
+        private void RequestInterstitial()
         {
             // An interstitial object serves one show, so each load builds a new one with fresh
             // handlers.
@@ -104,7 +104,7 @@ namespace DevOne.ADS
             // Destroy the spent ad before replacing it, so its handlers do not stay attached to a
             // dead object.
             this.interstitial.Destroy();
-            RequestIntertitial();
+            RequestInterstitial();
             OnFullClosed();
         }
 

@@ -149,7 +149,7 @@ namespace DevOne.ADS
             ShowReward(RewardType.ForCoin);
 	    }
 
-        public bool IsReawredLoaded()
+        public bool IsRewardLoaded()
 	    {
             return admobAds.IsRewardLoaded() || unityAds.IsRewardLoaded();
 	    }
